@@ -73,7 +73,7 @@ public class TweenBatchController : MonoBehaviour
 			Debug.LogError("DesignatedTweens = null!");
 		}
 		// Group animation always runs, even when the given array is null.
-		CheckForGroupAnim();
+		CheckForGroupAnim(exit);
 	}
 
 	public void ReverseCharacterTweens()
