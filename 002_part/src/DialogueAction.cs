@@ -1,0 +1,5 @@
+public class DialogueAction {
+	public class DialogueNode {
+		public enum ActorPosition { None };
+	}
+}

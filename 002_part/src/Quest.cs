@@ -1,0 +1,4 @@
+public class Quest {
+	public StringIDs title;
+	public StringIDs text;
+}

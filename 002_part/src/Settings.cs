@@ -1,0 +1,3 @@
+public static class Settings {
+	public static MenuUI.MenuStyle menuStyle = MenuUI.MenuStyle.Tablet;
+}
