@@ -195,12 +195,12 @@ public static class Program
 		return dialogue.Continue() ? "dialogue \"" + dialogue.speakerLabel.text + ": " + dialogue.messageLabel.text + "\"" : "no dialogue";
 	}
 
-	static string Alpha(GameObject go)
+	public static string Alpha(GameObject go)
 	{
-		return go.GetComponent<UIWidget>().alpha.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
+		return go.GetComponent<UIWidget>().alpha.ToString(System.Globalization.CultureInfo.InvariantCulture);
 	}
 
-	static string Group(UI2DSprite group)
+	public static string Group(UI2DSprite group)
 	{
 		return string.Join(", ", group.transform.Cast<Transform>().Select(t => t.name + (t.gameObject.activeSelf ? " " + Alpha(t.gameObject) : " hidden")));
 	}

@@ -16,14 +16,6 @@ public class AnimationTests
 		protected override bool OnMouseUp() { seen += " up"; return true; }
 	}
 
-	static string Group(UI2DSprite group)
-	{
-		string shown = "";
-		foreach (Transform child in group.transform)
-			shown += child.gameObject.activeSelf ? " " + Host.Alpha(child) : " hidden";
-		return shown;
-	}
-
 	[Fact]
 	public void BatchPlayPlaysItsOwnTweensAndResetRewindsThemAndItsGroups()
 	{
@@ -31,12 +23,12 @@ public class AnimationTests
 		batch.Play();
 		batch.PlayDesignated(null);
 		Program.Run(0.5f);
-		Assert.Equal(1, Host.Alpha(batch));
-		Assert.Equal(0, Host.Alpha(batch.designatedTweens[0]));
+		Assert.Equal("1", Program.Alpha(batch.gameObject));
+		Assert.Equal("0", Program.Alpha(batch.designatedTweens[0].gameObject));
 		batch.Reset();
 		Program.Run(0.5f);
-		Assert.Equal(0, Host.Alpha(batch));
-		Assert.Equal(" 0 0 0", Group(batch.groupSprites[0]));
+		Assert.Equal("0", Program.Alpha(batch.gameObject));
+		Assert.Equal("Portrait 0, Portrait Ghost 0, Glow 0", Program.Group(batch.groupSprites[0]));
 	}
 
 	[Fact]
@@ -45,9 +37,9 @@ public class AnimationTests
 		TweenBatchController batch = Host.Load().batch;
 		batch.PlayDesignated(batch.designatedTweens);
 		Program.Run(0.5f);
-		Assert.Equal(1, Host.Alpha(batch.designatedTweens[0]));
-		Assert.Equal(" 1 1 0", Group(batch.groupSprites[0]));
-		Assert.Equal(" 0 0 0", Group(batch.groupSprites[1]));
+		Assert.Equal("1", Program.Alpha(batch.designatedTweens[0].gameObject));
+		Assert.Equal("Portrait 1, Portrait Ghost 1, Glow 0", Program.Group(batch.groupSprites[0]));
+		Assert.Equal("Portrait 0, Portrait Ghost 0, Glow 0", Program.Group(batch.groupSprites[1]));
 	}
 
 	[Fact]
@@ -59,7 +51,7 @@ public class AnimationTests
 		Program.Run(0.5f);
 		batch.ReverseCharacterTweens();
 		Program.Run(0.5f);
-		Assert.Equal(" 0 hidden 1", Group(batch.groupSprites[0]));
+		Assert.Equal("Portrait 0, Portrait Ghost hidden, Glow 1", Program.Group(batch.groupSprites[0]));
 	}
 
 	[Fact]
@@ -68,8 +60,8 @@ public class AnimationTests
 		TweenBatchController batch = Host.Load().batch;
 		batch.PlayDesignated(batch.exitTweens, true);
 		Program.Run(0.5f);
-		Assert.Equal(1, Host.Alpha(batch.exitTweens[0]));
-		Assert.Equal(" hidden hidden hidden", Group(batch.groupSprites[0]));
+		Assert.Equal("1", Program.Alpha(batch.exitTweens[0].gameObject));
+		Assert.Equal("Portrait hidden, Portrait Ghost hidden, Glow hidden", Program.Group(batch.groupSprites[0]));
 	}
 
 	[Fact]
@@ -78,7 +70,7 @@ public class AnimationTests
 		TweenBatchController batch = Host.Load().batch;
 		batch.PlayTest();
 		Program.Run(0.5f);
-		Assert.Equal(1, Host.Alpha(batch.test));
+		Assert.Equal("1", Program.Alpha(batch.test.gameObject));
 	}
 
 	[Fact]
@@ -86,11 +78,11 @@ public class AnimationTests
 	{
 		GameObject fade = Host.Load().fadeIn.gameObject;
 		Program.Run(0.5f);
-		Assert.Equal(1, Host.Alpha(fade.transform));
+		Assert.Equal("1", Program.Alpha(fade));
 		fade.SetActive(false);
 		fade.SetActive(true);
 		Program.Run(0.25f);
-		Assert.Equal(0.5f, Host.Alpha(fade.transform));
+		Assert.Equal("0.5", Program.Alpha(fade));
 	}
 
 	[Fact]

@@ -34,9 +34,4 @@ public static class Host
 	{
 		((IDictionary)type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 	}
-
-	public static float Alpha(Component c)
-	{
-		return c.GetComponent<UIWidget>().alpha;
-	}
 }

@@ -17,6 +17,15 @@ public class EventDelegate
 	{
 		Engine.Send(target, methodName);
 	}
+
+	/// <summary>
+	/// Runs each delegate of the list; one may remove itself from the list while they run.
+	/// </summary>
+	public static void Execute(List<EventDelegate> list)
+	{
+		foreach (EventDelegate del in list.ToArray())
+			del.Execute();
+	}
 }
 
 /// <summary>
@@ -72,8 +81,7 @@ public abstract class UITweener : MonoBehaviour
 		if (finished)
 		{
 			enabled = false;
-			foreach (EventDelegate del in onFinished.ToArray())
-				del.Execute();
+			EventDelegate.Execute(onFinished);
 		}
 	}
 

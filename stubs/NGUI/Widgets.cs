@@ -87,7 +87,6 @@ public class UIButton : MonoBehaviour
 	/// </summary>
 	public void OnClick()
 	{
-		foreach (EventDelegate del in onClick.ToArray())
-			del.Execute();
+		EventDelegate.Execute(onClick);
 	}
 }
