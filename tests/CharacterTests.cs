@@ -81,6 +81,18 @@ public class CharacterTests
 		Assert.Equal("none", Program.Shout(scene.healer));
 		scene.mayor.Talk();
 		Assert.Equal(RemedyShout, Program.Shout(scene.healer));
+		scene.mayor.Talk();
+		Assert.Single(scene.healer.shoutTextTarget.GetComponentsInChildren<UILabel>());
+	}
+
+	[Fact]
+	public void DroppedSceneHearsNoMoreQuestTriggers()
+	{
+		DemoScene scene = Host.Load();
+		Program.Run(Program.FrameTime);
+		Engine.Clear();
+		PlayableCharacter.SetQuestPhase("haleberries", 1);
+		Assert.Equal("none", Program.Shout(scene.healer));
 	}
 
 	[Theory]

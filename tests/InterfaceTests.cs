@@ -26,6 +26,19 @@ public class InterfaceTests
 	}
 
 	[Fact]
+	public void TutorialSetUpWhileFadingOutStaysShown()
+	{
+		DemoScene scene = Host.Load();
+		scene.tutorial.Setup(StringIDs.battleTutorial1);
+		Input.SetKey(true);
+		Program.Run(1.125f);
+		Input.SetKey(false);
+		scene.tutorial.Setup(StringIDs.battleTutorial1);
+		Program.Run(1f);
+		Assert.True(scene.tutorial.gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void TextWithoutATableLineShowsItsIdentifier()
 	{
 		DemoScene scene = Host.Load();

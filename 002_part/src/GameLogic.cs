@@ -17,6 +17,10 @@ public class GameLogic : MonoBehaviour {
 		questTriggerListeners += listener;
 	}
 
+	public void RemoveQuestTriggerListener(Action<string, int> listener) {
+		questTriggerListeners -= listener;
+	}
+
 	public void QuestTriggered(string quest, int phase) {
 		if (questTriggerListeners != null) {
 			questTriggerListeners(quest, phase);

@@ -74,13 +74,15 @@ public class NeutralCharacter : GameCharacter {
     }
 
     void QuestAdded(string quest, int phase) {
-        if (quest == requireQuestForShout && phase >= requireQuestPhaseForShout && !shoutTextDisabled) {
+        if (quest == requireQuestForShout && phase >= requireQuestPhaseForShout && !shoutTextDisabled && shoutText == null) {
             shoutText = GameUI.current.CreateHudText("Shout Text", shoutTextTarget, shoutTextID);
         }
     }
 
     void OnDestroy() {
-
+        if (GameLogic.instance != null) {
+            GameLogic.instance.RemoveQuestTriggerListener(QuestAdded);
+        }
     }
 
     void OnEnable() {

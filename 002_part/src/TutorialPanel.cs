@@ -43,6 +43,8 @@ public class TutorialPanel : MonoBehaviour
 	{
 		DisableInput();
 		ta = TweenAlpha.Begin(gameObject, 0.5f, 1);
+		// A fade-out cut short by Setup must not hide the panel when this fade ends.
+		ta.RemoveOnFinished(fadeOutDelegate);
 		ta.AddOnFinished(fadeInDelegate);
 	}
 

@@ -30,8 +30,8 @@ public class UITracker : MonoBehaviour{
 
 		UIButton button = NGUITools.AddMissingComponent<UIButton>(gameObject);
 
-		// Each Init call adds another click delegate, so repeated Init runs the handler several
-		// times.
+		// Init replaces the click delegate, so a repeated Init still runs the handler once.
+		button.onClick.Clear();
 		button.onClick.Add(new EventDelegate(this, "TrackerItemClicked"));
 		button.defaultColor = Color.white;
 

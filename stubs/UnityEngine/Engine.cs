@@ -75,10 +75,15 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Drops the scene: its behaviours get no more frames, coroutines or Invokes.
+		/// Drops the scene: each awake behaviour gets OnDestroy, then no more frames, coroutines or Invokes.
 		/// </summary>
 		public static void Clear()
 		{
+			foreach (MonoBehaviour b in behaviours.ToArray())
+			{
+				if (b.isAwake)
+					Send(b, "OnDestroy");
+			}
 			behaviours.Clear();
 			routines.Clear();
 			invocations.Clear();

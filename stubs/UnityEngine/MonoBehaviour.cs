@@ -10,7 +10,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Component
 	{
 		private bool isEnabled = true;
-		private bool isAwake;
+		internal bool isAwake;
 		internal bool isLive;
 		internal bool isStarted;
 
