@@ -24,7 +24,7 @@ public class UITracker : MonoBehaviour{
 		quest = q;
 
 		// AddMissingComponent lets Init run more than once without stacking colliders or buttons.
-		BoxCollider col = NGUITools.AddMissingComponent<BoxCollider>(gameObject);
+		NGUITools.AddMissingComponent<BoxCollider>(gameObject);
 		UIWidget widget = GetComponent<UIWidget>();
 		widget.autoResizeBoxCollider = true;
 
